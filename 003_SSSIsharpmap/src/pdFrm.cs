@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using SharpMap.UI.Tools;
-using SharpMap.Rendering;
 using SharpMap;
 using SharpMap.Layers;
 
