@@ -301,6 +301,11 @@ namespace SSSI_sharpmap
             CSMMapUtility mapUtilitey = new CSMMapUtility();
             scCalculator = new CSampleSpatialCorrelationCalculator();
             zonationUnits = mapUtilitey.LoadZonationLayers(sampleLayer, populationLayer, sampleValueName, sampleIdName, zonationLayer, zonationIdName);
+            foreach (CZonationUnit zUnit in zonationUnits)
+            {
+                zUnit.SCCalculator = scCalculator;
+                zUnit.CaculateSR();
+            }
             List<CReportUnit> reportUnits = mapUtilitey.LoadReportLayers(sampleLayer, populationLayer, sampleValueName, sampleIdName, reportLayer, reportIdName);
             List<COverlayedUnit> overlays = loadOverlayUnits(reportUnits, zonationUnits);
             for (int i = 0; i < reportUnits.Count; i++)
