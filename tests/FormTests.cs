@@ -79,14 +79,20 @@ namespace Tests
             Assert.Equal(data.Shp("zone"), Map.Layers[1].DataSource.Filename);
         }
 
-        [Fact]
-        public void QValueOfZonation()
+        private pdFrm NewPdFrm()
         {
             var frm = new pdFrm();
             frm.initList(Map);
             Reflect.Choose(frm, "cbZonationLayer", "zone");
-            Reflect.Choose(frm, "cbZonationID", "ZID");
             Reflect.Choose(frm, "cbSampleLayer", "sample");
+            return frm;
+        }
+
+        [Fact]
+        public void QValueOfZonation()
+        {
+            var frm = NewPdFrm();
+            Reflect.Choose(frm, "cbZonationID", "ZID");
             Reflect.Choose(frm, "cbSampleID", "SID");
             Reflect.Choose(frm, "cbSampleValue", "VAL");
             Reflect.Call(frm, "button1_Click", null, EventArgs.Empty);
@@ -98,10 +104,7 @@ namespace Tests
         [Fact]
         public void QValueDialogListsMissingChoices()
         {
-            var frm = new pdFrm();
-            frm.initList(Map);
-            Reflect.Choose(frm, "cbZonationLayer", "zone");
-            Reflect.Choose(frm, "cbSampleLayer", "sample");
+            var frm = NewPdFrm();
             Assert.Equal("You must select a key field of zonation layer\r\nYou must select a key field of sample layer\r\n" +
                 "You must select a field of sample value\r\n", frm.validate());
         }
