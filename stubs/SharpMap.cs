@@ -150,21 +150,21 @@ namespace SharpMap.Data.Providers
 
         public void ExecuteIntersectionQuery(Envelope box, FeatureDataSet ds)
         {
-            FeatureDataTable table = NewTable();
-            for (int i = 0; i < geometries.Count; i++)
-            {
-                if (box.Intersects(geometries[i].EnvelopeInternal)) AddRow(table, i);
-            }
-            ds.Tables.Add(table);
+            Query(g => box.Intersects(g.EnvelopeInternal), ds);
         }
 
         public void ExecuteIntersectionQuery(IGeometry geometry, FeatureDataSet ds)
         {
             Geometry other = ((NtsGeometry)geometry).Inner;
+            Query(g => g.Intersects(other), ds);
+        }
+
+        private void Query(Func<Geometry, bool> hit, FeatureDataSet ds)
+        {
             FeatureDataTable table = NewTable();
             for (int i = 0; i < geometries.Count; i++)
             {
-                if (geometries[i].Intersects(other)) AddRow(table, i);
+                if (hit(geometries[i])) AddRow(table, i);
             }
             ds.Tables.Add(table);
         }
