@@ -102,6 +102,31 @@ namespace Tests
         }
 
         [Fact]
+        public void RepeatedSampleKeyIsWarnedAndCleared()
+        {
+            int warnings = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    warnings++;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            var pd = NewPdFrm();
+            Reflect.Choose(pd, "cbSampleID", "GRP");
+            var infer = NewInferFrm("Taking area as population");
+            Reflect.Choose(infer, "cbSampleKeyField", "GRP");
+            timer.Stop();
+
+            Assert.Equal(2, warnings);
+            Assert.Equal(-1, Reflect.Get<ComboBox>(pd, "cbSampleID").SelectedIndex);
+            Assert.Equal(-1, Reflect.Get<ComboBox>(infer, "cbSampleKeyField").SelectedIndex);
+        }
+
+        [Fact]
         public void QValueDialogListsMissingChoices()
         {
             var frm = NewPdFrm();

@@ -271,6 +271,8 @@ namespace SSSI_sharpmap
 
         private void cbSampleKeyField_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (cbSampleKeyField.SelectedIndex == -1)
+                return;
             CSMMapUtility utility = new CSMMapUtility();
             if (!utility.checkFieldUnique(mapLayerList[cbSampleLayer.SelectedIndex].layer, cbSampleKeyField.Text))
             {

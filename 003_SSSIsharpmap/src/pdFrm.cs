@@ -67,6 +67,7 @@ namespace SSSI_sharpmap
 
         private void cbSampleID_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (this.cbSampleID.SelectedIndex == -1) return;
             GISUtils.CSMMapUtility mu = new GISUtils.CSMMapUtility();            
             if (!mu.checkFieldUnique(this.mapLayerList[this.cbSampleLayer.SelectedIndex].layer, this.cbSampleID.Text))
             {
