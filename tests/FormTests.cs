@@ -102,7 +102,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RepeatedSampleKeyIsWarnedAndCleared()
+        public void RepeatedSampleKeyAndTextSampleValueAreWarnedAndCleared()
         {
             int warnings = 0;
             var timer = new Timer { Interval = 50 };
@@ -117,13 +117,17 @@ namespace Tests
             timer.Start();
             var pd = NewPdFrm();
             Reflect.Choose(pd, "cbSampleID", "GRP");
+            Reflect.Choose(pd, "cbSampleValue", "GRP");
             var infer = NewInferFrm("Taking area as population");
             Reflect.Choose(infer, "cbSampleKeyField", "GRP");
+            Reflect.Choose(infer, "cbSampleValueField", "GRP");
             timer.Stop();
 
-            Assert.Equal(2, warnings);
+            Assert.Equal(4, warnings);
             Assert.Equal(-1, Reflect.Get<ComboBox>(pd, "cbSampleID").SelectedIndex);
+            Assert.Equal(-1, Reflect.Get<ComboBox>(pd, "cbSampleValue").SelectedIndex);
             Assert.Equal(-1, Reflect.Get<ComboBox>(infer, "cbSampleKeyField").SelectedIndex);
+            Assert.Equal(-1, Reflect.Get<ComboBox>(infer, "cbSampleValueField").SelectedIndex);
         }
 
         [Fact]
@@ -149,6 +153,8 @@ namespace Tests
                 frm.Close();
             };
             timer.Start();
+            string summary = Path.Combine(Path.GetTempPath(), "result.txt");
+            File.Delete(summary);
             Reflect.Call(main, "btnInfer_Click", null, EventArgs.Empty);
 
             Assert.IsType<Win32Exception>(thrown);
@@ -158,7 +164,7 @@ namespace Tests
             // west overlaps zone 1 by area 4 and zone 2 by area 2: weights 2/3 and 1/3.
             AssertResultLayer(Map.Layers[4], 11.0 / 3, 8.0 / 9);
             Assert.Equal(new[] { "unit id,mean,variance", "west,3.66666666666667,0.888888888888889", "east,7,4" },
-                File.ReadAllLines(Path.Combine(data.Dir, "c:\\temp\\result.txt")));
+                File.ReadAllLines(summary));
         }
 
         [Fact]
@@ -178,6 +184,9 @@ namespace Tests
         public void CalculateThenOutputResult()
         {
             var frm = NewInferFrm("Taking area as population");
+            // Listing the layers again keeps one area entry, the last.
+            frm.initList(Map);
+            Fill(frm, "Taking area as population");
             frm.calculate();
             Assert.Equal(new[] { "unit id,mean,standard deviation,variance",
                 "west," + (11.0 / 3) + "," + Math.Sqrt(8.0 / 9) + "," + (8.0 / 9), "east,7,2,4" }, frm.outputResult());

@@ -178,6 +178,7 @@ namespace SSSI_sharpmap
             cbReportLayer.Items.Clear();
             cbZonationLayer.Items.Clear();
             cbSampleLayer.Items.Clear();
+            cbPopulationLayer.Items.Clear();
             // All four combos get the layers in the same order, so a combo's SelectedIndex indexes
             // mapLayerList directly.
             for (int i = 0; i < mapLayerList.Count; i++)
@@ -205,6 +206,8 @@ namespace SSSI_sharpmap
         {
             CSMMapUtility map_utilitey = new CSMMapUtility();
             cbReportKeyField.Items.Clear();
+            if (cbReportLayer.SelectedIndex == -1)
+                return;
             if (mapLayerList[cbReportLayer.SelectedIndex].layerType == SharpMap.Data.Providers.ShapeType.Polygon)
             {
                 List<String> fieldList = map_utilitey.getFieldList(mapLayerList[cbReportLayer.SelectedIndex].layer, false);
@@ -227,6 +230,8 @@ namespace SSSI_sharpmap
         {
             CSMMapUtility map_utilitey = new CSMMapUtility();
             cbZonationKeyField.Items.Clear();
+            if (cbZonationLayer.SelectedIndex == -1)
+                return;
             if (mapLayerList[cbZonationLayer.SelectedIndex].layerType == SharpMap.Data.Providers.ShapeType.Polygon)
             {
                 List<String> fieldList = map_utilitey.getFieldList(mapLayerList[cbZonationLayer.SelectedIndex].layer, false);
@@ -284,12 +289,15 @@ namespace SSSI_sharpmap
 
         private void cbSampleValueField_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (cbSampleValueField.SelectedIndex == -1)
+                return;
             CSMMapUtility utility = new CSMMapUtility();
             Type fieldType = utility.getFieldType(mapLayerList[cbSampleLayer.SelectedIndex].layer, cbSampleValueField.Text);
-            // This only warns; the selection is kept.
+            // A non-numeric field is cleared, so validate() rejects it.
             if(fieldType!=typeof(int)&&fieldType!=typeof(Double)&&fieldType!=typeof(long)&&fieldType!=typeof(float))
             {
                 MessageBox.Show("The value field of sample layer must be numeric");
+                cbSampleValueField.SelectedIndex = -1;
             }
         }
 
@@ -493,13 +501,15 @@ namespace SSSI_sharpmap
         public VectorLayer CreateReoprtLayer(string FileName, List<CReportUnit> reports)
         {
             VectorLayer layer = null;
+            IntPtr hSHP = IntPtr.Zero;
+            IntPtr hDBF = IntPtr.Zero;
             try
             {
                 ShapeLib.ShapeType shpType = ShapeLib.ShapeType.Polygon;
-                IntPtr hSHP = ShapeLib.SHPCreate(FileName, shpType);
+                hSHP = ShapeLib.SHPCreate(FileName, shpType);
                 if (hSHP.Equals(IntPtr.Zero)) return null;
-                IntPtr hDBF = ShapeLib.DBFCreate(FileName);
-                if (hDBF.Equals(IntPtr.Zero)) return null;
+                hDBF = ShapeLib.DBFCreate(FileName);
+                if (hDBF.Equals(IntPtr.Zero)) { ShapeLib.SHPClose(hSHP); return null; }
 
                 // Attributes are written by field index (0 ID, 1 KeyField, 2 Mean, 3 Variance), so
                 // this order must match the Write calls below.
@@ -579,11 +589,15 @@ namespace SSSI_sharpmap
                 // disk.
                 ShapeLib.SHPClose(hSHP);
                 ShapeLib.DBFClose(hDBF);
+                hSHP = hDBF = IntPtr.Zero;
                 layer = new VectorLayer(Path.GetFileNameWithoutExtension(FileName));
                 layer.DataSource = new SharpMap.Data.Providers.ShapeFile(FileName, true);
             }
             catch (Exception ex)
             {
+                // A record that fails to write still leaves both files closed.
+                if (!hSHP.Equals(IntPtr.Zero)) ShapeLib.SHPClose(hSHP);
+                if (!hDBF.Equals(IntPtr.Zero)) ShapeLib.DBFClose(hDBF);
                 MessageBox.Show(ex.Message);
             }
             return layer;
@@ -627,16 +641,17 @@ namespace SSSI_sharpmap
                 {
                     outString.Add(reportUnits[i].UnitID + "," + reportUnits[i].Mean.ToString() + "," + reportUnits[i].Variance.ToString());
                 }
-                // The summary goes to a fixed path and is then opened with the shell's default
-                // program for .txt files. If the folder does not exist, StreamWriter throws.
-                StreamWriter sw = new StreamWriter("c:\\temp\\result.txt");
+                // The summary goes to the machine's temp folder and is then opened with the shell's
+                // default program for .txt files.
+                string resultFile = Path.Combine(Path.GetTempPath(), "result.txt");
+                StreamWriter sw = new StreamWriter(resultFile);
                 for (int i = 0; i < outString.Count; i++)
                 {
                     sw.WriteLine(outString[i]);
                 }
                 sw.Close();
                 Process p = new Process();
-                p.StartInfo.FileName = "c:\\temp\\result.txt";
+                p.StartInfo.FileName = resultFile;
                 p.Start();
                 #endregion
                 this.Close();

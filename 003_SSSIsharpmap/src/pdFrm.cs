@@ -79,14 +79,16 @@ namespace SSSI_sharpmap
 
         private void cbSampleValue_SelectedIndexChanged(object sender, EventArgs e)
         {            
+            if (this.cbSampleValue.SelectedIndex == -1) return;
             GISUtils.CSMMapUtility mu = new GISUtils.CSMMapUtility();            
             Type type_i = mu.getFieldType(this.mapLayerList[this.cbSampleLayer.SelectedIndex].layer, this.cbSampleValue.Text);
-            // Only int, long, float and double pass; the selection is kept, so the message is the
-            // only effect.
+            // Only int, long, float and double pass; any other field is cleared, so validate
+            // reports the missing value field.
             if (type_i != typeof(int) && type_i != typeof(double) &&
                 type_i != typeof(long) && type_i != typeof(float))
             {
                 MessageBox.Show("The value field of sample layer must be numeric");
+                this.cbSampleValue.SelectedIndex = -1;
                 return;
             }            
         }
@@ -95,6 +97,7 @@ namespace SSSI_sharpmap
         {
             GISUtils.CSMMapUtility mu = new GISUtils.CSMMapUtility();
             this.cbZonationID.Items.Clear();
+            if (this.cbZonationLayer.SelectedIndex == -1) return;
 
             // A non-polygon layer keeps its selection with an empty key list; validate reports it
             // later.
