@@ -61,7 +61,10 @@ namespace Tests
             var report = new CReportUnit { UnitID = "r" };
             report.RegGeometries.Add(NtsGeometry.Wrap(Data.Box(0, 4)));
             // Overlaps of 6 and 2 give weights 0.75 and 0.25; the far zone is skipped.
-            report.getOverlayUnits(new List<CZonationUnit> { Zone("a", 0, 3, 2, 4), Zone("b", 3, 5, 6, 8), Zone("c", 7, 9, 1, 1) });
+            var zones = new List<CZonationUnit> { Zone("a", 0, 3, 2, 4), Zone("b", 3, 5, 6, 8), Zone("c", 7, 9, 1, 1) };
+            report.getOverlayUnits(zones);
+            // A second call rebuilds the overlays instead of adding to them.
+            report.getOverlayUnits(zones);
             Assert.Equal(new[] { "a", "b" }, report.OverlayedUnits.ConvertAll(o => o.ZonationUnitID));
             Assert.Equal(new[] { 0.75, 0.25 }, report.OverlayedUnits.ConvertAll(o => o.OverlayedWeight));
             Assert.Equal(8, report.Area);

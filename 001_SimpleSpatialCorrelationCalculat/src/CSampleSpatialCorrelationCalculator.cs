@@ -45,8 +45,9 @@ using Common.Interfaces;
                     denominator += (samples[i].SValue - expectedValue) * (samples[i].SValue - expectedValue);
                 }
                 // With values 1 and 3 and ExpectedValue 0 this gives 16 / 10 / 2 = 0.8. When every
-                // value equals ExpectedValue, both sums are 0 and the result is NaN.
-                result = numerator / denominator / samples.Count;
+                // value equals ExpectedValue, both sums are 0 and the result stays 0.
+                if (denominator > 0)
+                    result = numerator / denominator / samples.Count;
 
             }
             return result;

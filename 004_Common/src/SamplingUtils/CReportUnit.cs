@@ -73,8 +73,9 @@ namespace Common.SamplingUtils
         {
             COverlayedUnit oUnit;
             double oArea = 0;
-            // Area ends up as the sum of the overlap areas added here, not the area of the unit's
-            // own geometries.
+            // Overlays and Area are rebuilt on each call; Area ends up as the sum of the overlap
+            // areas added here, not the area of the unit's own geometries.
+            overlayedUnits.Clear();
             area = 0;
             for (int i = 0; i < zoneUnits.Count; i++)
             {

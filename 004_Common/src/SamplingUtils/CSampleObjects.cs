@@ -99,7 +99,9 @@ namespace Common.SamplingUtils
                 }
 
                 // For values 1 and 3 with ER 0, D1 is 16 and D2 is 10, so SR is 16 / 10 / 2 = 0.8.
-                SR = D1 / D2 / Count;
+                // When every value equals ER, D2 is 0 and SR stays 0.
+                if (D2 > 0)
+                    SR = D1 / D2 / Count;
             }
 
             return SR;
