@@ -509,7 +509,7 @@ namespace SSSI_sharpmap
                 hSHP = ShapeLib.SHPCreate(FileName, shpType);
                 if (hSHP.Equals(IntPtr.Zero)) return null;
                 hDBF = ShapeLib.DBFCreate(FileName);
-                if (hDBF.Equals(IntPtr.Zero)) { ShapeLib.SHPClose(hSHP); return null; }
+                if (hDBF.Equals(IntPtr.Zero)) return null;
 
                 // Attributes are written by field index (0 ID, 1 KeyField, 2 Mean, 3 Variance), so
                 // this order must match the Write calls below.
@@ -595,10 +595,13 @@ namespace SSSI_sharpmap
             }
             catch (Exception ex)
             {
-                // A record that fails to write still leaves both files closed.
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                // An early return or a record that fails to write still leaves both files closed.
                 if (!hSHP.Equals(IntPtr.Zero)) ShapeLib.SHPClose(hSHP);
                 if (!hDBF.Equals(IntPtr.Zero)) ShapeLib.DBFClose(hDBF);
-                MessageBox.Show(ex.Message);
             }
             return layer;
         }
