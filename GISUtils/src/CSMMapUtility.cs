@@ -217,7 +217,7 @@ namespace GISUtils
           VectorLayer ReportLayer,string ReportIDFieldName)
         {
             List<CReportUnit> retVal = new List<CReportUnit>();
-            CReportUnit zUnit;
+            CReportUnit rUnit;
             List<string> UniqueValue = getUniqueValue(ReportLayer, ReportIDFieldName);
             FeatureDataSet res1 = new FeatureDataSet();
             ReportLayer.ExecuteIntersectionQuery(ReportLayer.Envelope, res1);
@@ -225,17 +225,17 @@ namespace GISUtils
             FeatureDataRow drow;
             for (int i = 0; i < UniqueValue.Count; i++)
             {
-                zUnit = new CReportUnit();
-                zUnit.UnitID = UniqueValue[i];
+                rUnit = new CReportUnit();
+                rUnit.UnitID = UniqueValue[i];
                 // Samples are tagged with ReportID only. ZonationID is left unset.
-                zUnit.Samples = LoadSampleObjects(sampleLayer, SampleValueFieldName, SampleIDFieldName, ReportLayer, ReportIDFieldName, UniqueValue[i]);
-                zUnit.Populations = LoadSampleObjects(popLayer, "", "",
+                rUnit.Samples = LoadSampleObjects(sampleLayer, SampleValueFieldName, SampleIDFieldName, ReportLayer, ReportIDFieldName, UniqueValue[i]);
+                rUnit.Populations = LoadSampleObjects(popLayer, "", "",
                     ReportLayer, ReportIDFieldName, UniqueValue[i]);
                 // Area is the count of population points in the report unit.
-                zUnit.Area = zUnit.Populations.Count;
-                for (int j = 0; j < zUnit.Samples.Count; j++)
+                rUnit.Area = rUnit.Populations.Count;
+                for (int j = 0; j < rUnit.Samples.Count; j++)
                 {
-                    zUnit.Samples[j].ReportID = zUnit.UnitID;
+                    rUnit.Samples[j].ReportID = rUnit.UnitID;
                 }
                 
                 DataRow[] drs = dt1.Select(createSqlStr(ReportLayer, ReportIDFieldName, UniqueValue[i]), ReportIDFieldName);
@@ -243,9 +243,9 @@ namespace GISUtils
                 foreach (DataRow dr in drs)
                 {
                     drow = dr as FeatureDataRow;
-                    zUnit.RegGeometries.AddRange(getGeometries(drow.Geometry));
+                    rUnit.RegGeometries.AddRange(getGeometries(drow.Geometry));
                 }
-                retVal.Add(zUnit);
+                retVal.Add(rUnit);
             }
                 return retVal;
          }
@@ -253,7 +253,7 @@ namespace GISUtils
            VectorLayer ReportLayer, string ReportIDFieldName)
          {
              List<CReportUnit> retVal = new List<CReportUnit>();
-             CReportUnit zUnit;
+             CReportUnit rUnit;
              List<string> UniqueValue = getUniqueValue(ReportLayer, ReportIDFieldName);
              FeatureDataSet res1 = new FeatureDataSet();
              ReportLayer.ExecuteIntersectionQuery(ReportLayer.Envelope, res1);
@@ -261,23 +261,23 @@ namespace GISUtils
              FeatureDataRow drow;
              for (int i = 0; i < UniqueValue.Count; i++)
              {
-                 zUnit = new CReportUnit();
-                 zUnit.UnitID = UniqueValue[i];
+                 rUnit = new CReportUnit();
+                 rUnit.UnitID = UniqueValue[i];
                  // No minimum sample count applies here, so units with zero samples are still
                  // returned.
-                 zUnit.Samples = LoadSampleObjects(sampleLayer, SampleValueFieldName, SampleIDFieldName, ReportLayer, ReportIDFieldName, UniqueValue[i]);
-                 for (int j = 0; j < zUnit.Samples.Count; j++)
+                 rUnit.Samples = LoadSampleObjects(sampleLayer, SampleValueFieldName, SampleIDFieldName, ReportLayer, ReportIDFieldName, UniqueValue[i]);
+                 for (int j = 0; j < rUnit.Samples.Count; j++)
                  {
-                     zUnit.Samples[j].ReportID = zUnit.UnitID;
+                     rUnit.Samples[j].ReportID = rUnit.UnitID;
                  }
                  DataRow[] drs = dt1.Select(createSqlStr(ReportLayer, ReportIDFieldName, UniqueValue[i]), ReportIDFieldName);
 
                  foreach (DataRow dr in drs)
                  {
                      drow = dr as FeatureDataRow;
-                     zUnit.RegGeometries.AddRange(getGeometries(drow.Geometry));
+                     rUnit.RegGeometries.AddRange(getGeometries(drow.Geometry));
                  }
-                 retVal.Add(zUnit);
+                 retVal.Add(rUnit);
              }
              return retVal;
 

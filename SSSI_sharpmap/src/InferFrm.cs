@@ -173,8 +173,8 @@ namespace SSSI_sharpmap
         public void initList(Map map)
         {
             this._map = map;
-            CSMMapUtility map_utilitey = new CSMMapUtility();
-            mapLayerList = map_utilitey.getMapLayerList(map);
+            CSMMapUtility map_utility = new CSMMapUtility();
+            mapLayerList = map_utility.getMapLayerList(map);
             cbReportLayer.Items.Clear();
             cbZonationLayer.Items.Clear();
             cbSampleLayer.Items.Clear();
@@ -204,13 +204,13 @@ namespace SSSI_sharpmap
         /// </summary>
         private void cbReportLayer_SelectedIndexChanged(object sender, EventArgs e)
         {
-            CSMMapUtility map_utilitey = new CSMMapUtility();
+            CSMMapUtility map_utility = new CSMMapUtility();
             cbReportKeyField.Items.Clear();
             if (cbReportLayer.SelectedIndex == -1)
                 return;
             if (mapLayerList[cbReportLayer.SelectedIndex].layerType == SharpMap.Data.Providers.ShapeType.Polygon)
             {
-                List<String> fieldList = map_utilitey.getFieldList(mapLayerList[cbReportLayer.SelectedIndex].layer, false);
+                List<String> fieldList = map_utility.getFieldList(mapLayerList[cbReportLayer.SelectedIndex].layer, false);
                 for (int i = 0; i < fieldList.Count; i++)
                 {
                     cbReportKeyField.Items.Add(fieldList[i]);
@@ -228,13 +228,13 @@ namespace SSSI_sharpmap
         }
         private void cbZonationLayer_SelectedIndexChanged(object sender, EventArgs e)
         {
-            CSMMapUtility map_utilitey = new CSMMapUtility();
+            CSMMapUtility map_utility = new CSMMapUtility();
             cbZonationKeyField.Items.Clear();
             if (cbZonationLayer.SelectedIndex == -1)
                 return;
             if (mapLayerList[cbZonationLayer.SelectedIndex].layerType == SharpMap.Data.Providers.ShapeType.Polygon)
             {
-                List<String> fieldList = map_utilitey.getFieldList(mapLayerList[cbZonationLayer.SelectedIndex].layer, false);
+                List<String> fieldList = map_utility.getFieldList(mapLayerList[cbZonationLayer.SelectedIndex].layer, false);
                 for (int i = 0; i < fieldList.Count; i++)
                 {
                     cbZonationKeyField.Items.Add(fieldList[i]);
@@ -249,7 +249,7 @@ namespace SSSI_sharpmap
 
         private void cbSampleLayer_SelectedIndexChanged(object sender, EventArgs e)
         {
-            CSMMapUtility map_utilitey = new CSMMapUtility();
+            CSMMapUtility map_utility = new CSMMapUtility();
             cbSampleKeyField.Items.Clear();
             cbSampleValueField.Items.Clear();
             // Setting SelectedIndex to -1 below raises this handler again. This return ends that
@@ -258,7 +258,7 @@ namespace SSSI_sharpmap
                 return;
             if (mapLayerList[cbSampleLayer.SelectedIndex].layerType == SharpMap.Data.Providers.ShapeType.Point)
             {
-                List<string> fieldList = map_utilitey.getFieldList(mapLayerList[cbSampleLayer.SelectedIndex].layer, true);
+                List<string> fieldList = map_utility.getFieldList(mapLayerList[cbSampleLayer.SelectedIndex].layer, true);
                 for (int i = 0; i < fieldList.Count; i++)
                 {
                     cbSampleKeyField.Items.Add(fieldList[i]);
@@ -308,30 +308,30 @@ namespace SSSI_sharpmap
         /// </summary>
         public List<CReportUnit> Infer(SharpMap.Layers.VectorLayer reportLayer, SharpMap.Layers.VectorLayer zonationLayer, SharpMap.Layers.VectorLayer sampleLayer, SharpMap.Layers.VectorLayer populationLayer, String reportIdName, String zonationIdName, String sampleIdName, String sampleValueName)
         {
-            CSMMapUtility mapUtilitey = new CSMMapUtility();
+            CSMMapUtility mapUtility = new CSMMapUtility();
             scCalculator = new CSampleSpatialCorrelationCalculator();
-            zonationUnits = mapUtilitey.LoadZonationLayers(sampleLayer, populationLayer, sampleValueName, sampleIdName, zonationLayer, zonationIdName);
+            zonationUnits = mapUtility.LoadZonationLayers(sampleLayer, populationLayer, sampleValueName, sampleIdName, zonationLayer, zonationIdName);
             foreach (CZonationUnit zUnit in zonationUnits)
             {
                 zUnit.SCCalculator = scCalculator;
                 zUnit.CaculateSR();
             }
-            List<CReportUnit> reportUnits = mapUtilitey.LoadReportLayers(sampleLayer, populationLayer, sampleValueName, sampleIdName, reportLayer, reportIdName);
+            List<CReportUnit> reportUnits = mapUtility.LoadReportLayers(sampleLayer, populationLayer, sampleValueName, sampleIdName, reportLayer, reportIdName);
             List<COverlayedUnit> overlays = loadOverlayUnits(reportUnits, zonationUnits);
             for (int i = 0; i < reportUnits.Count; i++)
             {
-                CReportUnit reprot = reportUnits[i];
+                CReportUnit report = reportUnits[i];
                 for (int j = 0; j < overlays.Count; j++)
                 {
-                    if (overlays[j].ReportUnitID == reprot.UnitID)
+                    if (overlays[j].ReportUnitID == report.UnitID)
                     {
-                        reprot.OverlayedUnits.Add(overlays[j]);
+                        report.OverlayedUnits.Add(overlays[j]);
                     }
                 }
                 // The mean is computed before the variance, the same order the other overload
                 // uses. Units with no matching overlay still get both calls.
-                reprot.CaculateLayerMean();
-                reprot.CaculateLayerVariance();
+                report.CaculateLayerMean();
+                report.CaculateLayerVariance();
             }
             return reportUnits;
         }
@@ -343,9 +343,9 @@ namespace SSSI_sharpmap
         /// </summary>
         public List<CReportUnit> Infer(SharpMap.Layers.VectorLayer reportLayer, SharpMap.Layers.VectorLayer zonationLayer, SharpMap.Layers.VectorLayer sampleLayer, String reportIdName, String zonationIdName, String sampleIdName, String sampleValueName)
         {
-            CSMMapUtility mapUtilitey = new CSMMapUtility();
-            List<CZonationUnit> zonationUnits = mapUtilitey.LoadZonationLayers(sampleLayer, sampleValueName, sampleIdName, zonationLayer, zonationIdName);
-            List<CReportUnit> reportUnits = mapUtilitey.LoadReportLayers(sampleLayer, sampleValueName, sampleIdName, reportLayer, reportIdName);
+            CSMMapUtility mapUtility = new CSMMapUtility();
+            List<CZonationUnit> zonationUnits = mapUtility.LoadZonationLayers(sampleLayer, sampleValueName, sampleIdName, zonationLayer, zonationIdName);
+            List<CReportUnit> reportUnits = mapUtility.LoadReportLayers(sampleLayer, sampleValueName, sampleIdName, reportLayer, reportIdName);
             for (int i = reportUnits.Count - 1; i >= 0; i--)
             {
                 reportUnits[i].getOverlayUnits(zonationUnits);
@@ -498,7 +498,7 @@ namespace SSSI_sharpmap
         /// file cannot be created or if any step throws; the exception text is shown in a message
         /// box.
         /// </summary>
-        public VectorLayer CreateReoprtLayer(string FileName, List<CReportUnit> reports)
+        public VectorLayer CreateReportLayer(string FileName, List<CReportUnit> reports)
         {
             VectorLayer layer = null;
             IntPtr hSHP = IntPtr.Zero;
@@ -518,9 +518,9 @@ namespace SSSI_sharpmap
                 ShapeLib.DBFAddField(hDBF, "Mean", ShapeLib.DBFFieldType.FTDouble, 8, 8);
                 ShapeLib.DBFAddField(hDBF, "Variance", ShapeLib.DBFFieldType.FTDouble, 8, 8);
                 int feaIndex = 0;
-                foreach (CReportUnit sampleRow in reports)
+                foreach (CReportUnit report in reports)
                 {
-                    foreach (IGeometry selectGeo in sampleRow.RegGeometries)
+                    foreach (IGeometry selectGeo in report.RegGeometries)
                     {
                         IntPtr shpWrt;
                         IPolygon poly = selectGeo as IPolygon;
@@ -576,9 +576,9 @@ namespace SSSI_sharpmap
                         ShapeLib.SHPWriteObject(hSHP, -1, shpWrt);
                         // ID is the zero-based record number, not the unit id.
                         ShapeLib.DBFWriteIntegerAttribute(hDBF, feaIndex, 0, feaIndex);
-                        ShapeLib.DBFWriteStringAttribute(hDBF, feaIndex, 1, sampleRow.UnitID);
-                        ShapeLib.DBFWriteDoubleAttribute(hDBF, feaIndex, 2, sampleRow.Mean);
-                        ShapeLib.DBFWriteDoubleAttribute(hDBF, feaIndex, 3, sampleRow.Variance);
+                        ShapeLib.DBFWriteStringAttribute(hDBF, feaIndex, 1, report.UnitID);
+                        ShapeLib.DBFWriteDoubleAttribute(hDBF, feaIndex, 2, report.Mean);
+                        ShapeLib.DBFWriteDoubleAttribute(hDBF, feaIndex, 3, report.Variance);
                         // Frees the native shape object once it is written; one is created per
                         // geometry.
                         ShapeLib.SHPDestroyObject(shpWrt);
@@ -635,7 +635,7 @@ namespace SSSI_sharpmap
                 SharpMap.Data.FeatureDataSet ds = new FeatureDataSet();
                 layer.ExecuteIntersectionQuery(layer.Envelope, ds);
                 // This rebuilds the same name as filename from paramAdd.
-                this.resultReportLayer = this.CreateReoprtLayer(path + "\\" + cbReportLayer.Text + paramAdd + ".shp", reportUnits);
+                this.resultReportLayer = this.CreateReportLayer(path + "\\" + cbReportLayer.Text + paramAdd + ".shp", reportUnits);
                 #region write result to file
                 List<string> outString = new List<string>();
                 // This summary has no standard deviation column, unlike outputResult.

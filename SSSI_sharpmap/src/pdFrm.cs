@@ -81,11 +81,11 @@ namespace SSSI_sharpmap
         {            
             if (this.cbSampleValue.SelectedIndex == -1) return;
             GISUtils.CSMMapUtility mu = new GISUtils.CSMMapUtility();            
-            Type type_i = mu.getFieldType(this.mapLayerList[this.cbSampleLayer.SelectedIndex].layer, this.cbSampleValue.Text);
+            Type fieldType = mu.getFieldType(this.mapLayerList[this.cbSampleLayer.SelectedIndex].layer, this.cbSampleValue.Text);
             // Only int, long, float and double pass; any other field is cleared, so validate
             // reports the missing value field.
-            if (type_i != typeof(int) && type_i != typeof(double) &&
-                type_i != typeof(long) && type_i != typeof(float))
+            if (fieldType != typeof(int) && fieldType != typeof(double) &&
+                fieldType != typeof(long) && fieldType != typeof(float))
             {
                 MessageBox.Show("The value field of sample layer must be numeric");
                 this.cbSampleValue.SelectedIndex = -1;
