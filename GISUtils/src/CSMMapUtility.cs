@@ -74,12 +74,7 @@ namespace GISUtils
             VectorLayer reportLayer,string reportIdName,VectorLayer zoneLayer,string zoneIdName)
         {
             CSampleObjects samples = new CSampleObjects();
-            CSampleObjects samples2 = new CSampleObjects();
-            CSampleObjects samples3 = new CSampleObjects();
-            FeatureDataSet res = new FeatureDataSet();
-            FeatureDataSet res2 = new FeatureDataSet();
-            FeatureDataSet res3 = new FeatureDataSet();
-            return samples3;
+            return samples;
         }
         public int getPointCountInRegion(VectorLayer pointLayer, VectorLayer polygonLayer, string polygonIdName, string polygonIdValue)
         {
@@ -315,7 +310,6 @@ namespace GISUtils
             CReportUnit reportUnit)
         {
             List<COverlayedUnit> overlayedUnits = new List<COverlayedUnit>();
-            FeatureDataSet resFeatureDataSet = new FeatureDataSet();
             return overlayedUnits;
         }
 
@@ -324,7 +318,6 @@ namespace GISUtils
             VectorLayer zonationLayer,string ZonationIDFieldName)
         {
             List<CUnitInfo> unitInfos = new List<CUnitInfo>();
-            List<int> pointIDs = new List<int>();
             CUnitInfo unitInfo;
             List<string> UniqueValue = getUniqueValue(zonationLayer, ZonationIDFieldName);
             for (int i = 0; i < UniqueValue.Count; i++)
@@ -426,7 +419,6 @@ namespace GISUtils
         public List<string> getUniqueValue(VectorLayer layer,string strField)
         {
             List<string> UniqueStr = new List<string>();
-            FeatureDataSet res = new FeatureDataSet();
             int count = layer.DataSource.GetFeatureCount();
             FeatureDataRow row;
 

@@ -351,7 +351,7 @@ namespace SSSI_sharpmap
                 reportUnits[i].getOverlayUnits(zonationUnits);
                 // Units with no overlay keep whatever Mean and Variance they already had and are
                 // still returned.
-                if ((reportUnits[i]).OverlayedUnits.Count > 0)
+                if (reportUnits[i].OverlayedUnits.Count > 0)
                 {
                     reportUnits[i].CaculateLayerMean();
                     reportUnits[i].CaculateLayerVariance();
@@ -621,7 +621,6 @@ namespace SSSI_sharpmap
                 VectorLayer layer = mapLayerList[cbReportLayer.SelectedIndex].layer;
                 string fileName = (layer.DataSource as SharpMap.Data.Providers.ShapeFile).Filename;
                 string path = Path.GetDirectoryName(fileName);
-                fileName = path + "\\" + layer.LayerName;
                 // The output name is the report layer's combo text plus a counter that starts at 1
                 // and rises until no such file exists. For example, if parcels1.shp exists, the
                 // result goes to parcels2.shp.
@@ -632,8 +631,6 @@ namespace SSSI_sharpmap
                     paramAdd += 1;
                     filename = path + "\\" + cbReportLayer.Text + paramAdd + ".shp";
                 }
-                SharpMap.Data.FeatureDataSet ds = new FeatureDataSet();
-                layer.ExecuteIntersectionQuery(layer.Envelope, ds);
                 // This rebuilds the same name as filename from paramAdd.
                 this.resultReportLayer = this.CreateReportLayer(path + "\\" + cbReportLayer.Text + paramAdd + ".shp", reportUnits);
                 #region write result to file
